@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; FlyingMoney flies its copies to the first object found carrying it.
+/// </summary>
+public class FinalPosition : MonoBehaviour {
+}
