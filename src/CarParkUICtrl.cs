@@ -27,7 +27,7 @@ public class CarParkUICtrl : MonoBehaviour
     public LightButton lightButton;
 
     public Text bestTime;
-    public GetRewardAnim cashReward;
+    public FlyingMoney cashReward;
 
     public GameObject ThiefCamera;
     public CanvasGroup startBlack;

@@ -7,7 +7,7 @@ using Timer = eeGames.Timer;
 public class FreeModeOff : MonoBehaviour
 {
     public BusRoadInfo info;
-    public ParkArea parkArea;
+    public ParkArea2 parkArea;
     public string cameraName="RecieveGoods";
     public int offNum = 1;
     public List<Transform> offlin = new List<Transform>();

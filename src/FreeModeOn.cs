@@ -5,7 +5,7 @@ using Timer = eeGames.Timer;
 
 public class FreeModeOn : MonoBehaviour {
     public BusRoadInfo info;
-    public ParkArea parkArea;
+    public ParkArea2 parkArea;
     public string cameraName="RecieveGoods";
     public int onNum = 1;
     public List<Transform> onlin = new List<Transform>();

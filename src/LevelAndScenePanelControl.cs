@@ -1,8 +1,7 @@
 using UnityEngine;
-using eeGames.Widget;
 public class LevelAndScenePanelControl : MonoBehaviour {
     public bool isShow;
-    public eeGames.Widget.UITween[] uitween;
+    public UITween[] uitween;
 
 
     private static LevelAndScenePanelControl _instance = null;

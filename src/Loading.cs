@@ -194,7 +194,7 @@ public class Loading : MonoBehaviour
     /// <summary>
     /// Stores the target scene, then opens the loading scene, whose Loading reads loadName.
     /// </summary>
-    public static void LoadScene(string sceneName, string loadingScene)
+    public static void LoadScene(string sceneName, string loadingScene = "Loading")
     {
         loadName = sceneName;
         ChangeScene.StartChange(loadingScene, 2f);

@@ -158,8 +158,9 @@ public class OilAddCanvas : ZallalinComponent
 	{
 		MasterAudio.PlaySound ("Buy");
 		OilAdder.GetSington ().WatchADsdPlayerLife (persent);
-		// Unlike BuySucceeded, this does not check CarParkGameRule.single for null.
-		CarParkGameRule.single.userCar.canControl = true;
+		if (CarParkGameRule.single) {
+			CarParkGameRule.single.userCar.canControl = true;
+		}
 		OnClose ();
 	}
 	

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; CarParkUICtrl keeps a reference to it.
+/// </summary>
+public class LightButton : MonoBehaviour {
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using Xunit;
+
+public class SmokeTests
+{
+    [Fact]
+    public void Runs()
+    {
+        Host.Reset();
+        Scenes.Register();
+    }
+}
