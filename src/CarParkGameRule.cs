@@ -50,6 +50,8 @@ public class CarParkGameRule : MonoBehaviour
     {
         if (!ModeInfo.GetSington().IsInFreeMode())
         {
+            // The level is over: the clock stops, so no fail follows the win.
+            decreaseTime = false;
             uiCtrl.OpenWin();
         }
     }

@@ -180,8 +180,12 @@ public class HudTests
         Assert.True(ui.win.activeSelf);
         CarParkGameRule.single.time = 0.5f;
         Host.Run(1);
-        Assert.True(ui.fail.activeSelf);
-        Assert.Equal("00:00", ui.gameTimeText.text);
+        Assert.False(ui.fail.activeSelf);
+        TestGame.Load("ingameDay");
+        CarParkGameRule.single.time = 0.5f;
+        Host.Run(1);
+        Assert.True(CarParkUICtrl.single.fail.activeSelf);
+        Assert.Equal("00:00", CarParkUICtrl.single.gameTimeText.text);
     }
 
     [Fact]
