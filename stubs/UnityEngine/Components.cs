@@ -41,7 +41,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic;
     }
 
     public struct RaycastHit
@@ -226,29 +225,20 @@ namespace UnityEngine
     {
         public Color color = Color.white;
 
-        public Material() { }
-        public Material(Material source)
-        {
-            color = source.color;
-            name = source.name;
-        }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public Material sharedMaterial;
         Material own;
 
-        // The renderer's own copy, made on first use.
+        // The renderer's own material, made on first use.
         public Material material
         {
             get
             {
-                if (own == null) own = sharedMaterial != null ? new Material(sharedMaterial) : new Material();
+                if (own == null) own = new Material();
                 return own;
             }
-            set { own = value; }
         }
     }
 

@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        internal static double time, unscaledTime;
+        internal static double time;
         internal static float deltaTime, unscaledDeltaTime, timeScale = 1;
         internal static int frameCount;
         internal static string loadedLevelName = "";
@@ -65,7 +65,7 @@ namespace UnityEngine
             building = 0;
             pendingScene = null;
             pendingAsync = null;
-            time = unscaledTime = 0;
+            time = 0;
             deltaTime = unscaledDeltaTime = 0;
             timeScale = 1;
             frameCount = 0;
@@ -132,11 +132,10 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            unscaledTime += dt;
 
             foreach (Rigidbody body in SceneComponents<Rigidbody>())
             {
-                if (!body.isKinematic) body.transform.position += body.velocity * deltaTime;
+                body.transform.position += body.velocity * deltaTime;
             }
             Physics.UpdateTriggers(touching);
 
@@ -147,7 +146,7 @@ namespace UnityEngine
                 Guard(() =>
                 {
                     IEnumerator routine = Call(mb, "Start") as IEnumerator;
-                    if (routine != null) StartCoroutine(mb, routine, null);
+                    if (routine != null) StartCoroutine(mb, routine);
                 });
             }
             foreach (MonoBehaviour mb in SceneComponents<MonoBehaviour>())
@@ -311,12 +310,11 @@ namespace UnityEngine
         }
 
         // Runs to the first yield at once.
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine co = new Coroutine();
             co.owner = owner;
             co.routine = routine;
-            co.name = name;
             coroutines.Add(co);
             Step(co);
             return co;
@@ -548,8 +546,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Host.deltaTime; } }
         public static float unscaledDeltaTime { get { return Host.unscaledDeltaTime; } }
         public static float time { get { return (float)Host.time; } }
-        public static float unscaledTime { get { return (float)Host.unscaledTime; } }
-        public static int frameCount { get { return Host.frameCount; } }
         public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = value; } }
     }
 
@@ -574,9 +570,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
-        public static void Save() { }
 
         static T Get<T>(string key, T defaultValue)
         {
@@ -588,7 +581,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 

@@ -12,15 +12,9 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, 0); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName), methodName);
-        }
-        public void StopCoroutine(string methodName) { Host.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
-        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
+        public Coroutine StartCoroutine(string methodName) { return Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName)); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -33,7 +27,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string name;
         internal object wait;
         internal double waitUntil;
         internal int lastFrame = -1;
