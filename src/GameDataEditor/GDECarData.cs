@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace GameDataEditor
 {
@@ -21,26 +20,26 @@ namespace GameDataEditor
 
         public int money
         {
-            get { return PlayerPrefs.GetInt(key + "_money", GDEDataManager.GetInt(key, "money")); }
-            set { PlayerPrefs.SetInt(key + "_money", value); }
+            get { return GDEDataManager.GetInt(key, "money"); }
+            set { GDEDataManager.SetInt(key, "money", value); }
         }
 
         public bool isunlcok
         {
-            get { return PlayerPrefs.GetInt(key + "_isunlcok", GDEDataManager.GetBool(key, "isunlcok") ? 1 : 0) == 1; }
-            set { PlayerPrefs.SetInt(key + "_isunlcok", value ? 1 : 0); }
+            get { return GDEDataManager.GetBool(key, "isunlcok"); }
+            set { GDEDataManager.SetBool(key, "isunlcok", value); }
         }
 
         public int nowLevel
         {
-            get { return PlayerPrefs.GetInt(key + "_nowLevel", GDEDataManager.GetInt(key, "nowLevel")); }
-            set { PlayerPrefs.SetInt(key + "_nowLevel", value); }
+            get { return GDEDataManager.GetInt(key, "nowLevel"); }
+            set { GDEDataManager.SetInt(key, "nowLevel", value); }
         }
 
         public int upDateMoney
         {
-            get { return PlayerPrefs.GetInt(key + "_upDateMoney", GDEDataManager.GetInt(key, "upDateMoney")); }
-            set { PlayerPrefs.SetInt(key + "_upDateMoney", value); }
+            get { return GDEDataManager.GetInt(key, "upDateMoney"); }
+            set { GDEDataManager.SetInt(key, "upDateMoney", value); }
         }
     }
 }

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using UnityEngine;
 
 namespace GameDataEditor
 {
     /// <summary>
-    /// Reads the default field values from gde_data.json, parsed once on first use. A missing
-    /// entry or field gives 0, false, null or an empty list.
+    /// Saved fields, with defaults from gde_data.json, parsed once on first use. A missing entry or
+    /// field gives 0, false, null or an empty list.
     /// </summary>
     static class GDEDataManager
     {
@@ -20,28 +21,50 @@ namespace GameDataEditor
             return root.TryGetProperty(key, out entry) && entry.TryGetProperty(field, out value);
         }
 
+        // A saved field lives in PlayerPrefs as "key_field"; the data file gives its default.
         public static int GetInt(string key, string field)
         {
             JsonElement value;
-            return TryGet(key, field, out value) ? value.GetInt32() : 0;
+            return PlayerPrefs.GetInt(key + "_" + field, TryGet(key, field, out value) ? value.GetInt32() : 0);
+        }
+
+        public static void SetInt(string key, string field, int value)
+        {
+            PlayerPrefs.SetInt(key + "_" + field, value);
         }
 
         public static float GetFloat(string key, string field)
         {
             JsonElement value;
-            return TryGet(key, field, out value) ? value.GetSingle() : 0;
+            return PlayerPrefs.GetFloat(key + "_" + field, TryGet(key, field, out value) ? value.GetSingle() : 0);
+        }
+
+        public static void SetFloat(string key, string field, float value)
+        {
+            PlayerPrefs.SetFloat(key + "_" + field, value);
         }
 
         public static string GetString(string key, string field)
         {
             JsonElement value;
-            return TryGet(key, field, out value) ? value.GetString() : null;
+            return PlayerPrefs.GetString(key + "_" + field, TryGet(key, field, out value) ? value.GetString() : null);
         }
 
+        public static void SetString(string key, string field, string value)
+        {
+            PlayerPrefs.SetString(key + "_" + field, value);
+        }
+
+        // Saved as 0 or 1.
         public static bool GetBool(string key, string field)
         {
             JsonElement value;
-            return TryGet(key, field, out value) && value.GetBoolean();
+            return PlayerPrefs.GetInt(key + "_" + field, TryGet(key, field, out value) && value.GetBoolean() ? 1 : 0) == 1;
+        }
+
+        public static void SetBool(string key, string field, bool value)
+        {
+            PlayerPrefs.SetInt(key + "_" + field, value ? 1 : 0);
         }
 
         // The field holds an array of item keys.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace GameDataEditor
 {
     /// <summary>
@@ -16,14 +14,14 @@ namespace GameDataEditor
 
         public int money
         {
-            get { return PlayerPrefs.GetInt(key + "_money", GDEDataManager.GetInt(key, "money")); }
-            set { PlayerPrefs.SetInt(key + "_money", value); }
+            get { return GDEDataManager.GetInt(key, "money"); }
+            set { GDEDataManager.SetInt(key, "money", value); }
         }
 
         public bool isunlcok
         {
-            get { return PlayerPrefs.GetInt(key + "_isunlcok", GDEDataManager.GetBool(key, "isunlcok") ? 1 : 0) == 1; }
-            set { PlayerPrefs.SetInt(key + "_isunlcok", value ? 1 : 0); }
+            get { return GDEDataManager.GetBool(key, "isunlcok"); }
+            set { GDEDataManager.SetBool(key, "isunlcok", value); }
         }
     }
 }

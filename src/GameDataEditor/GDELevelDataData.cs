@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace GameDataEditor
 {
     /// <summary>
@@ -16,8 +14,8 @@ namespace GameDataEditor
 
         public int nowStars
         {
-            get { return PlayerPrefs.GetInt(key + "_nowStars", GDEDataManager.GetInt(key, "nowStars")); }
-            set { PlayerPrefs.SetInt(key + "_nowStars", value); }
+            get { return GDEDataManager.GetInt(key, "nowStars"); }
+            set { GDEDataManager.SetInt(key, "nowStars", value); }
         }
     }
 }

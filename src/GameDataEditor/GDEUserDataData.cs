@@ -17,51 +17,51 @@ namespace GameDataEditor
 
         public int money
         {
-            get { return PlayerPrefs.GetInt(key + "_money", GDEDataManager.GetInt(key, "money")); }
-            set { PlayerPrefs.SetInt(key + "_money", value); }
+            get { return GDEDataManager.GetInt(key, "money"); }
+            set { GDEDataManager.SetInt(key, "money", value); }
         }
 
         public string vehicle
         {
-            get { return PlayerPrefs.GetString(key + "_vehicle", GDEDataManager.GetString(key, "vehicle")); }
-            set { PlayerPrefs.SetString(key + "_vehicle", value); }
+            get { return GDEDataManager.GetString(key, "vehicle"); }
+            set { GDEDataManager.SetString(key, "vehicle", value); }
         }
 
         public int nowlevel
         {
-            get { return PlayerPrefs.GetInt(key + "_nowlevel", GDEDataManager.GetInt(key, "nowlevel")); }
-            set { PlayerPrefs.SetInt(key + "_nowlevel", value); }
+            get { return GDEDataManager.GetInt(key, "nowlevel"); }
+            set { GDEDataManager.SetInt(key, "nowlevel", value); }
         }
 
         // OilAdder reads "UserData_gameOil" with MaxOil as default, so this falls back to MaxOil too.
         public float gameOil
         {
             get { return PlayerPrefs.GetFloat(key + "_gameOil", MaxOil); }
-            set { PlayerPrefs.SetFloat(key + "_gameOil", value); }
+            set { GDEDataManager.SetFloat(key, "gameOil", value); }
         }
 
         public float MaxOil
         {
-            get { return PlayerPrefs.GetFloat(key + "_MaxOil", GDEDataManager.GetFloat(key, "MaxOil")); }
-            set { PlayerPrefs.SetFloat(key + "_MaxOil", value); }
+            get { return GDEDataManager.GetFloat(key, "MaxOil"); }
+            set { GDEDataManager.SetFloat(key, "MaxOil", value); }
         }
 
         public float oilAddTime
         {
-            get { return PlayerPrefs.GetFloat(key + "_oilAddTime", GDEDataManager.GetFloat(key, "oilAddTime")); }
-            set { PlayerPrefs.SetFloat(key + "_oilAddTime", value); }
+            get { return GDEDataManager.GetFloat(key, "oilAddTime"); }
+            set { GDEDataManager.SetFloat(key, "oilAddTime", value); }
         }
 
         public float oilUseEmptyTime
         {
-            get { return PlayerPrefs.GetFloat(key + "_oilUseEmptyTime", GDEDataManager.GetFloat(key, "oilUseEmptyTime")); }
-            set { PlayerPrefs.SetFloat(key + "_oilUseEmptyTime", value); }
+            get { return GDEDataManager.GetFloat(key, "oilUseEmptyTime"); }
+            set { GDEDataManager.SetFloat(key, "oilUseEmptyTime", value); }
         }
 
         public int FreeModeUnockStarNumber
         {
-            get { return PlayerPrefs.GetInt(key + "_FreeModeUnockStarNumber", GDEDataManager.GetInt(key, "FreeModeUnockStarNumber")); }
-            set { PlayerPrefs.SetInt(key + "_FreeModeUnockStarNumber", value); }
+            get { return GDEDataManager.GetInt(key, "FreeModeUnockStarNumber"); }
+            set { GDEDataManager.SetInt(key, "FreeModeUnockStarNumber", value); }
         }
     }
 }
