@@ -324,7 +324,6 @@ namespace UnityEngine
         {
             if (co.wait is WaitForSeconds) return time + 1e-4 >= co.waitUntil;
             if (co.wait is AsyncOperation) return ((AsyncOperation)co.wait).isDone;
-            if (co.wait is Coroutine) return ((Coroutine)co.wait).done;
             return true;
         }
 
@@ -335,7 +334,6 @@ namespace UnityEngine
             Guard(() => more = co.routine.MoveNext());
             if (!more)
             {
-                co.done = true;
                 coroutines.Remove(co);
                 return;
             }
@@ -464,13 +462,7 @@ namespace UnityEngine
         // copied hierarchy point at the copies.
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
-            GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-            if (source == null)
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, new Dictionary<Object, Object>());
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = CloneTree(source, null, map);
             clone.name = source.name + "(Clone)";

@@ -30,7 +30,6 @@ namespace UnityEngine
         internal object wait;
         internal double waitUntil;
         internal int lastFrame = -1;
-        internal bool done;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
