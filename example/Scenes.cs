@@ -11,7 +11,9 @@ public static class Scenes
         Host.AddScene("Loading", Loading);
         Host.AddScene("Garage", Garage);
         Host.AddScene("ingameDay", IngameDay);
+        Host.AddScene("Shop", () => Coins(null));
         Host.AddResource("OilAddCanvas", OilAddCanvas());
+        Host.AddResource("OilWarning", new AudioClip());
     }
 
     public static GameObject Obj(string name, Transform parent = null, bool active = true)
@@ -91,6 +93,7 @@ public static class Scenes
     {
         Loading loading = Add<Loading>("Loading");
         loading.loading = Add<Image>("Bar", loading.transform);
+        loading.loading.fillAmount = 0;
         loading.NormalTips = Obj("Spinner", loading.transform);
         loading.freeTips = Add<Text>("FreeTips", loading.transform);
         loading.freeTipsList = new string[]
@@ -106,6 +109,7 @@ public static class Scenes
     {
         GameObject camera = Obj("Main Camera");
         camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 3, -10);
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraTouchCtrl>().angle = new Vector3(20, 0, 0);
         GameObject people = Obj("GaragePeople");
@@ -283,6 +287,7 @@ public static class Scenes
     static GameObject Helicopter()
     {
         GameObject heli = Obj("Helicopter");
+        heli.tag = "Player";
         heli.AddComponent<Helicopter>();
         ReachLand land = heli.AddComponent<ReachLand>();
         land.ray = Obj("Ray", heli.transform).transform;
@@ -305,7 +310,7 @@ public static class Scenes
         points.offPointPrefab = Stop(false);
         points.onPointPositionParent = Obj("OnPoints", points.transform).transform;
         points.offPointPositionParent = Obj("OffPoints", points.transform).transform;
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 8; i++)
         {
             Obj("On" + i, points.onPointPositionParent).transform.position = new Vector3(100 + 40 * i, 0, 0);
             Obj("Off" + i, points.offPointPositionParent).transform.position = new Vector3(-100 - 40 * i, 0, 0);

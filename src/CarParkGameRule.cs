@@ -48,7 +48,8 @@ public class CarParkGameRule : MonoBehaviour
     // Posted by ParkArea2 when the car has parked.
     public void ParkComplete(NotificationCenter.Notification note)
     {
-        if (!ModeInfo.GetSington().IsInFreeMode())
+        // A level that has failed is not won afterwards.
+        if (!ModeInfo.GetSington().IsInFreeMode() && !uiCtrl.isShowFail)
         {
             // The level is over: the clock stops, so no fail follows the win.
             decreaseTime = false;

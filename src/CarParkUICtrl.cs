@@ -91,6 +91,12 @@ public class CarParkUICtrl : MonoBehaviour
         Destroy(blackmask, 0.5f);
     }
 
+    // The HUD goes with its scene: stops listening, so a later drive scene pays the reward once.
+    void OnDestroy()
+    {
+        FreeModeThief.OnCash -= ShowReward;
+    }
+
 
     //暂停
     public void OpenPause()

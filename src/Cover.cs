@@ -140,6 +140,7 @@ public class Cover : ZallalinComponent {
 
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 

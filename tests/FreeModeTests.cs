@@ -149,7 +149,9 @@ public class FreeModeTests
         Assert.True(ui.passager.activeSelf);
 
         Main.Sington().GetUserData().vehicle = "helicopter";
-        ui.SetModeUI(true);
+        TestGame.Load("ingameDay");
+        ui = Object.FindObjectOfType<FreeModeUI>();
+        Assert.Empty(Host.errors);
         Assert.False(ui.carVehicle[0].activeSelf);
         Assert.True(ui.helicopterVehicle[0].activeSelf);
         Assert.False(ui.passager.activeSelf);
@@ -167,7 +169,6 @@ public class FreeModeTests
     public void DrivingDrainsFuelAndAnEmptyTankOpensOneRefillPopupAndBrakes()
     {
         TestGame.FreshFreeMode(true);
-        Host.AddResource("OilWarning", new AudioClip());
         TestGame.Load("ingameDay");
         OiShowlPanel panel = Object.FindObjectOfType<OiShowlPanel>();
         Main.Sington().GetUserData().gameOil = 1;

@@ -136,6 +136,8 @@ public class HudTests
     {
         TestGame.FreshFreeMode(true);
         TestGame.Load("ingameDay");
+        // A second visit: the first scene's HUD no longer pays.
+        TestGame.Load("ingameDay");
         int money = Main.Sington().GetUserData().money;
         GameObject thief = GameObject.Find("Thief");
         CarParkGameRule.single.userCar.transform.position = thief.transform.position;
@@ -186,6 +188,10 @@ public class HudTests
         Host.Run(1);
         Assert.True(CarParkUICtrl.single.fail.activeSelf);
         Assert.Equal("00:00", CarParkUICtrl.single.gameTimeText.text);
+        // A failed level is not won by parking afterwards.
+        CarParkGameRule.single.userCar.transform.position = new Vector3(0, 0, 60);
+        Host.Run(2.5f);
+        Assert.False(CarParkUICtrl.single.win.activeSelf);
     }
 
     [Fact]

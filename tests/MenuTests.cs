@@ -191,6 +191,9 @@ public class MenuTests
         cover.OnCloseSetting();
         Host.Run(0.5f);
         Assert.False(Shown(setting));
+        cover.OnSetting();
+        Host.Run(0.5f);
+        Assert.True(Shown(setting));
         cover.UnlockFreeModeByWatchAD();
         Host.Run(3.5f);
         Assert.Equal("Garage", Application.loadedLevelName);
@@ -205,7 +208,6 @@ public class MenuTests
     public void CoinsShowSeparatedMoneyRefreshedAndAddButtonOffInShop()
     {
         TestGame.Fresh();
-        Host.AddScene("Shop", () => Scenes.Coins(null));
         Main.Sington().GetUserData().money = 1234567;
         LoadCover();
         Coins coins = Object.FindObjectOfType<Coins>();
@@ -244,6 +246,7 @@ public class MenuTests
         Host.Run(1.1f);
         Assert.Equal("Loading", Application.loadedLevelName);
         Loading loading = Object.FindObjectOfType<Loading>();
+        Assert.Equal(0, loading.loading.fillAmount);
         Assert.True(loading.NormalTips.activeSelf);
         Assert.False(loading.freeTips.gameObject.activeSelf);
         Host.Run(0.9f);

@@ -62,7 +62,6 @@ public class WorldTests
         TestGame.Fresh();
         Random.InitState(3);
         TestGame.Load("Garage");
-        Camera.main.transform.position = new Vector3(10, 3, 0);
         GaragePeopleAI person = Object.FindObjectOfType<GaragePeopleAI>();
         Animator animator = person.GetComponent<Animator>();
         string first = Assert.Single(person.AnimParameters, p => animator.GetBool(p));
@@ -73,10 +72,10 @@ public class WorldTests
             changed |= Assert.Single(person.AnimParameters, p => animator.GetBool(p)) != first;
         }
         Assert.True(changed);
-        Assert.Equal(new Vector3(-1, 0, 0), person.transform.forward);
+        Assert.Equal(new Vector3(0, 0, 1), person.transform.forward);
         person.direction = -1;
         Host.Run(0.2f);
-        Assert.Equal(new Vector3(1, 0, 0), person.transform.forward);
+        Assert.Equal(new Vector3(0, 0, -1), person.transform.forward);
     }
 
     static Map Tile(string name, int kind)
