@@ -192,7 +192,7 @@ public class Cover : ZallalinComponent {
                 HideAllPanelTween();
 
                 helicopterLevelModeTween.Show();
-                AnalyticsEvent.LogUnlockGameModeShowMenu("Car Free Mode");
+                AnalyticsEvent.LogUnlockGameModeShowMenu("Helicopter Level Mode");
             }
             else
             {

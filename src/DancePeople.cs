@@ -140,7 +140,7 @@ public class DancePeople : MonoBehaviour
     void Update()
     {
 
-        if (walkToTarget)
+        if (walkToTarget && walkPointsTemp.Count > 0)
         {
             // The list-based route walks toward the current point until the last point is reached.
             // At that point it either climbs or takes slow final steps.

@@ -33,10 +33,12 @@ public class FlyingMoney : MonoBehaviour
             _targetObj.gameObject.SetActive(true);
             _targetObj.parent = targetText.parent;
             _targetObj.localScale = Vector3.one;
+            // Each step hands its own copy on, so a second PlayAnim does not take over the first.
+            Transform copy = _targetObj;
             // SetUpdate(true) keeps the tweens running while Time.timeScale is zero.
             _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime * moveUpTimePecent)
                 .SetUpdate(true)
-                .OnComplete(Anim2); // step complete callback;
+                .OnComplete(() => { _targetObj = copy; Anim2(); }); // step complete callback;
         }
     }
 
@@ -51,11 +53,12 @@ public class FlyingMoney : MonoBehaviour
             // Reparents to the target first so the copy stays drawn under its canvas while it
             // flies.
             _targetObj.SetParent(finalPosition);
+            Transform copy = _targetObj;
 
             _targetObj.DOMove(finalPosition.position, leftValue)
                 .SetEase(loopType)
                 .SetUpdate(true)
-                .OnComplete(Anim3); // step complete callback;
+                .OnComplete(() => { _targetObj = copy; Anim3(); }); // step complete callback;
         }
         else
         { 
@@ -65,13 +68,14 @@ public class FlyingMoney : MonoBehaviour
 
     public void Anim3()
     {
+        Transform copy = _targetObj;
         if (_targetObj.GetComponent<CanvasGroup>())
         {
             _targetObj.GetComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent)
                 .SetUpdate(true)
                 .OnComplete(() =>
                 {
-                    Destroy(_targetObj.gameObject);
+                    Destroy(copy.gameObject);
                 }); // step complete callback;
         }
         else
@@ -81,7 +85,7 @@ public class FlyingMoney : MonoBehaviour
                 .SetUpdate(true)
                 .OnComplete(() =>
                 {
-                    Destroy(_targetObj.gameObject);
+                    Destroy(copy.gameObject);
                 }); // step complete callback;
         }
     }

@@ -150,8 +150,8 @@ public class FreeModeCheckPoint : MonoBehaviour
     public int SearchNearstPoint(Vector3 position, List<Transform> positionList)
     {
         // Despite the name, this picks a random index and not the nearest one. It tries up to
-        // Count times to hit a stop not recently used. If every try fails it returns the last
-        // random pick anyway, and with an empty list it returns -1.
+        // Count times to hit a stop not recently used. If every try fails it takes the first stop
+        // not recently used, and with an empty list it returns -1.
         int nearstPointIndex = -1;
 
         Vector3 nearstPosition = Vector3.zero;
@@ -166,13 +166,16 @@ public class FreeModeCheckPoint : MonoBehaviour
                 break;
             }
         }
+        int freeIndex = positionList.FindIndex(p => !conflictPointPosition.Contains(p));
+        if (freeIndex >= 0 && conflictPointPosition.Contains(positionList[nearstPointIndex]))
+            nearstPointIndex = freeIndex;
 
         return nearstPointIndex;
     }
 
     public void CreateNearstCheckPoint(Transform point)
     {
-        // A recently used stop spawns nothing, so no checkpoint is out until the next trigger.
+        // A recently used stop spawns nothing; that is picked only when every stop of its kind is.
         if (point == null || conflictPointPosition.Contains(point) )
             return;
         if (currentCheckPoint == null)

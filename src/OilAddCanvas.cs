@@ -126,9 +126,8 @@ public class OilAddCanvas : ZallalinComponent
 		// draining.
 		PlayerPrefs.SetInt ("isForEverOil", 1);
 		PlayerPrefs.SetInt (OilAdder.GetSington ().realMoneyBuy_Oil, 1);
-		// Time is stored as day-of-year times 86400 plus seconds of day, the same scale OilAdder
-		// uses; e.g. day 10 at 01:00 is 867600, plus 86400.
-		PlayerPrefs.SetString (OilAdder.GetSington ().futureTime_24Hour_Oil, ((DateTime.Now.DayOfYear * 86400) + DateTime.Now.TimeOfDay.TotalSeconds + 60 * 60 * 24).ToString ());
+		// Time is stored as seconds since 1970, the same scale OilAdder uses, plus 86400.
+		PlayerPrefs.SetString (OilAdder.GetSington ().futureTime_24Hour_Oil, ((DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds + 60 * 60 * 24).ToString ());
 		// Filling by MaxOil always reaches full, whatever the current level.
 		OilAdder.GetSington ().WatchADsdPlayerLife (Main.Sington ().GetUserData ().MaxOil);
 		if (CarParkGameRule.single) {
@@ -157,7 +156,7 @@ public class OilAddCanvas : ZallalinComponent
 	private void AddOilPersent (float persent)
 	{
 		MasterAudio.PlaySound ("Buy");
-		OilAdder.GetSington ().WatchADsdPlayerLife (persent);
+		OilAdder.GetSington ().WatchADsdPlayerLife (persent * Main.Sington ().GetUserData ().MaxOil / 100);
 		if (CarParkGameRule.single) {
 			CarParkGameRule.single.userCar.canControl = true;
 		}

@@ -13,9 +13,9 @@ public class OilAdder : ZallalinComponent
 	
 	private double lastLifeTime;
 	/// <summary>
-	/// Compared against second-based timestamps, this adds 86400000 seconds.
+	/// Compared against second-based timestamps, this adds 24 hours.
 	/// </summary>
-	private float WaitTime_24Hour = 86400000f;
+	private float WaitTime_24Hour = 86400f;
 	private float oneLifeWaitTime;
 	
 	private float decreaseTime;
@@ -70,10 +70,9 @@ public class OilAdder : ZallalinComponent
 		
 		if (PlayerPrefs.GetInt ("fristStart_Oil", 0) == 0) {
 			PlayerPrefs.SetInt ("fristStart_Oil", 1);
-			// Timestamps use day-of-year times 86400 plus seconds of day, so they are not
-			// comparable across a year boundary.
-			PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString ());
-			PlayerPrefs.SetString (futureTime_24Hour_Oil, ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds + WaitTime_24Hour).ToString ());
+			// Timestamps are seconds since 1970, so they stay comparable across a year boundary.
+			PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
+			PlayerPrefs.SetString (futureTime_24Hour_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + WaitTime_24Hour).ToString ());
 			PlayerPrefs.SetInt (realMoneyBuy_Oil, 0);
 		}
 		
@@ -85,18 +84,18 @@ public class OilAdder : ZallalinComponent
 
 	void Update(){
 		if (CanUpdateOil ()) {
-			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds));
+			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds));
 			// If more than one interval passed, every whole elapsed interval is credited at once;
 			// e.g. -110 s with 36 s gives 3.
 			if (oneLifeRemainTime < (-oneLifeWaitTime)) {
 				int timep = (int)Mathf.Abs (oneLifeRemainTime / oneLifeWaitTime);
 				AddPlayerLife (timep);
-				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString ());
+				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
 				lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 			} else {
 				if (oneLifeRemainTime <= (0)) {
 					AddPlayerLife (1);
-					PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString ());
+					PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
 					lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 				}
 				remainAddoilTime = ((Main.Sington ().GetUserData ().MaxOil - Main.Sington ().GetUserData ().gameOil) * oneLifeWaitTime) + oneLifeRemainTime;
@@ -105,9 +104,9 @@ public class OilAdder : ZallalinComponent
 			// While refill is paused, the due time is kept rolling forward, so no units pile up to
 			// be credited later.
 			remainAddoilTime = (Main.Sington ().GetUserData ().MaxOil - Main.Sington ().GetUserData ().gameOil) * oneLifeWaitTime;
-			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds));
+			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds));
 			if (oneLifeRemainTime <= (0)) {
-				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 86400) + System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString ());
+				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
 				lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 			}
 		}

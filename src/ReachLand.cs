@@ -39,6 +39,8 @@ public class ReachLand : MonoBehaviour {
         if (helicopter.powerValue > 0.1f)
         {
             Check();
+            // Restarts the effects that the last drop in power stopped.
+            if (!doStop) particleSystem.Play();
             doStop = true;
         }
         else
@@ -99,6 +101,13 @@ public class ReachLand : MonoBehaviour {
                 for (int i = 0; i < allParticleSystem.Length; i++)
                 {
                     allParticleSystem[i].gameObject.SetActive(true);
+                }
+            }
+            else
+            {
+                for (int i = 0; i < allParticleSystem.Length; i++)
+                {
+                    allParticleSystem[i].gameObject.SetActive(false);
                 }
             }
 

@@ -104,6 +104,8 @@ public class FreeModeTests
         Assert.Contains(points.SearchNearstPoint(Vector3.zero), on);
         Assert.True(points.isOnPoint);
         Assert.Equal(-1, points.SearchNearstPoint(Vector3.zero, new List<Transform>()));
+        for (int i = 0; i < 30; i++)
+            Assert.Equal(0, points.SearchNearstPoint(Vector3.zero, on.GetRange(0, 3)));
     }
 
     [Fact]
@@ -202,7 +204,8 @@ public class FreeModeTests
         TestGame.FreshFreeMode(true);
         System.DateTime now = System.DateTime.Now;
         PlayerPrefs.SetInt("fristStart_Oil", 1);
-        PlayerPrefs.SetString("lastRemainTime_Oil", (now.DayOfYear * 86400 + now.TimeOfDay.TotalSeconds - 100).ToString());
+        // Seconds since 1970, so a due time from last year still counts as past.
+        PlayerPrefs.SetString("lastRemainTime_Oil", ((now - new System.DateTime(1970, 1, 1)).TotalSeconds - 100).ToString());
         Main.Sington().GetUserData().gameOil = 50;
         TestGame.Load("Garage");
         Host.Frame();

@@ -144,6 +144,7 @@ public class HudTests
         Host.Frame();
         Assert.Equal(money + 400, PlayerPrefs.GetInt("UserData_money"));
         Transform cash = GameObject.Find("Cash(Clone)").transform;
+        Object.FindObjectOfType<FlyingMoney>().PlayAnim();
         Time.timeScale = 0;
         Host.Run(0.4f);
         Assert.InRange(cash.position.y, 1, 19);

@@ -251,6 +251,7 @@ public class WorldTests
         Assert.False(people.gameObject.activeSelf);
         Assert.False(area.activeSelf);
         Assert.Equal(1, listener.posts);
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
