@@ -126,8 +126,8 @@ public class OilAddCanvas : ZallalinComponent
 		// draining.
 		PlayerPrefs.SetInt ("isForEverOil", 1);
 		PlayerPrefs.SetInt (OilAdder.GetSington ().realMoneyBuy_Oil, 1);
-		// Time is stored as seconds since 1970, the same scale OilAdder uses, plus 86400.
-		PlayerPrefs.SetString (OilAdder.GetSington ().futureTime_24Hour_Oil, ((DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds + 60 * 60 * 24).ToString ());
+		// Time is stored on OilAdder's scale, seconds since 1970, plus 86400.
+		PlayerPrefs.SetString (OilAdder.GetSington ().futureTime_24Hour_Oil, (OilAdder.NowSeconds () + 60 * 60 * 24).ToString ());
 		// Filling by MaxOil always reaches full, whatever the current level.
 		OilAdder.GetSington ().WatchADsdPlayerLife (Main.Sington ().GetUserData ().MaxOil);
 		if (CarParkGameRule.single) {

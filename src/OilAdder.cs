@@ -70,9 +70,8 @@ public class OilAdder : ZallalinComponent
 		
 		if (PlayerPrefs.GetInt ("fristStart_Oil", 0) == 0) {
 			PlayerPrefs.SetInt ("fristStart_Oil", 1);
-			// Timestamps are seconds since 1970, so they stay comparable across a year boundary.
-			PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
-			PlayerPrefs.SetString (futureTime_24Hour_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + WaitTime_24Hour).ToString ());
+			PlayerPrefs.SetString (lastRemainTime_Oil, (NowSeconds () + oneLifeWaitTime).ToString ());
+			PlayerPrefs.SetString (futureTime_24Hour_Oil, (NowSeconds () + WaitTime_24Hour).ToString ());
 			PlayerPrefs.SetInt (realMoneyBuy_Oil, 0);
 		}
 		
@@ -84,18 +83,18 @@ public class OilAdder : ZallalinComponent
 
 	void Update(){
 		if (CanUpdateOil ()) {
-			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds));
+			float oneLifeRemainTime = (float)(lastLifeTime - NowSeconds ());
 			// If more than one interval passed, every whole elapsed interval is credited at once;
 			// e.g. -110 s with 36 s gives 3.
 			if (oneLifeRemainTime < (-oneLifeWaitTime)) {
 				int timep = (int)Mathf.Abs (oneLifeRemainTime / oneLifeWaitTime);
 				AddPlayerLife (timep);
-				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
+				PlayerPrefs.SetString (lastRemainTime_Oil, (NowSeconds () + oneLifeWaitTime).ToString ());
 				lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 			} else {
 				if (oneLifeRemainTime <= (0)) {
 					AddPlayerLife (1);
-					PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
+					PlayerPrefs.SetString (lastRemainTime_Oil, (NowSeconds () + oneLifeWaitTime).ToString ());
 					lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 				}
 				remainAddoilTime = ((Main.Sington ().GetUserData ().MaxOil - Main.Sington ().GetUserData ().gameOil) * oneLifeWaitTime) + oneLifeRemainTime;
@@ -104,9 +103,9 @@ public class OilAdder : ZallalinComponent
 			// While refill is paused, the due time is kept rolling forward, so no units pile up to
 			// be credited later.
 			remainAddoilTime = (Main.Sington ().GetUserData ().MaxOil - Main.Sington ().GetUserData ().gameOil) * oneLifeWaitTime;
-			float oneLifeRemainTime = (float)(lastLifeTime - ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds));
+			float oneLifeRemainTime = (float)(lastLifeTime - NowSeconds ());
 			if (oneLifeRemainTime <= (0)) {
-				PlayerPrefs.SetString (lastRemainTime_Oil, ((System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds + oneLifeWaitTime).ToString ());
+				PlayerPrefs.SetString (lastRemainTime_Oil, (NowSeconds () + oneLifeWaitTime).ToString ());
 				lastLifeTime = double.Parse (PlayerPrefs.GetString (lastRemainTime_Oil));
 			}
 		}
@@ -155,6 +154,12 @@ public class OilAdder : ZallalinComponent
 		return false;
 	}
 	
+	// Fuel timestamps are seconds since 1970, so they stay comparable across a year boundary.
+	public static double NowSeconds ()
+	{
+		return (System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalSeconds;
+	}
+
 	# region player
 	public void AddPlayerLife (float i)
 	{

@@ -96,19 +96,9 @@ public class ReachLand : MonoBehaviour {
             groundParticleSystemRoot.position = particalpPosition;
             waterParticle.transform.position = particalpPosition;
 
-            if (water == 0)
+            for (int i = 0; i < allParticleSystem.Length; i++)
             {
-                for (int i = 0; i < allParticleSystem.Length; i++)
-                {
-                    allParticleSystem[i].gameObject.SetActive(true);
-                }
-            }
-            else
-            {
-                for (int i = 0; i < allParticleSystem.Length; i++)
-                {
-                    allParticleSystem[i].gameObject.SetActive(false);
-                }
+                allParticleSystem[i].gameObject.SetActive(water == 0);
             }
 
             if (water == 1)
