@@ -39,8 +39,8 @@ public class DancePeople : MonoBehaviour
     {
         if (police == null)
         {
-            police = transform.FindChild("police").transform.GetComponent<Animator>();
-            people = transform.FindChild("people").transform.GetComponent<Animator>();
+            police = transform.FindChild("police").GetComponent<Animator>();
+            people = transform.FindChild("people").GetComponent<Animator>();
         }
 
 

@@ -182,13 +182,13 @@ public class FreeModeCheckPoint : MonoBehaviour
         {
             if (isOnPoint)
             {
-                currentCheckPoint = Instantiate(onPointPrefab, point.position, point.rotation) as GameObject;
+                currentCheckPoint = Instantiate(onPointPrefab, point.position, point.rotation);
                 // Boards between 1 and the seats left; with maxNum 10 and nowNum 4 that is 1 to 6.
                 currentCheckPoint.GetComponent<FreeModeOn>().onNum = Random.Range(1, maxNum - nowNum + 1);
             }
             else
             {
-                currentCheckPoint = Instantiate(offPointPrefab, point.position, point.rotation) as GameObject;
+                currentCheckPoint = Instantiate(offPointPrefab, point.position, point.rotation);
                 // The upper bound is exclusive, so at most nowNum - 1 get off and at least one
                 // stays; with nowNum 1 the range is empty and Unity returns 1.
                 currentCheckPoint.GetComponent<FreeModeOff>().offNum = Random.Range(1, nowNum);

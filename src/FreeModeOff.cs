@@ -48,7 +48,7 @@ public class FreeModeOff : MonoBehaviour
         userCar.GetComponent<RCCCarControllerV2>().canControl = false;
         userCar.GetComponent<Rigidbody>().velocity = Vector3.zero;
         // Keeps the car's own height and only slides it in x and z onto the bay mark.
-        userCar.DOMove(new Vector3(endPoint1.position.x, userCar.transform.position.y, endPoint1.position.z), 1).OnComplete(
+        userCar.DOMove(new Vector3(endPoint1.position.x, userCar.position.y, endPoint1.position.z), 1).OnComplete(
             (() =>
             {
             })); //正常1
@@ -67,12 +67,12 @@ public class FreeModeOff : MonoBehaviour
         for (int v = 0; v < offNum; v++)
         {
             Debug.Log(offPeople.Length);
-            GameObject offp = Instantiate(guardPrefab[Random.Range(0, guardPrefab.Length)], info.list[info.list.Length - 2].position, info.list[info.list.Length - 2].rotation) as GameObject;
+            GameObject offp = Instantiate(guardPrefab[Random.Range(0, guardPrefab.Length)], info.list[info.list.Length - 2].position, info.list[info.list.Length - 2].rotation);
             if (offp.GetComponent<NPCPersonControl>() == null)
             {
                 offp.AddComponent<NPCPersonControl>();
             }
-            offp.gameObject.SetActive(false);
+            offp.SetActive(false);
             offPeople[v] = offp;
         }
         for (int i = 0; i < offNum; i++)
@@ -91,7 +91,7 @@ public class FreeModeOff : MonoBehaviour
             // own slot.
             DOVirtual.DelayedCall(time * index, () =>
             {
-                offPeople[index].gameObject.SetActive(true);
+                offPeople[index].SetActive(true);
                 offPeople[index].GetComponent<NPCPersonControl>().WalkToTarget(offlin.ToArray(), null, () =>//人走向的目标，用来创建，
                 {
                     offPeople[index].GetComponent<NPCPersonControl>().GetOffCarOver();

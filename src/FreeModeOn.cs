@@ -48,7 +48,7 @@ public class FreeModeOn : MonoBehaviour {
         //汽车不可控制
         userCar.GetComponent<RCCCarControllerV2>().canControl = false;
         userCar.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        userCar.DOMove(new Vector3(endPoint1.position.x, userCar.transform.position.y, endPoint1.position.z), 1).OnComplete(
+        userCar.DOMove(new Vector3(endPoint1.position.x, userCar.position.y, endPoint1.position.z), 1).OnComplete(
         (() =>
         {
         })); //正常1
@@ -68,7 +68,7 @@ public class FreeModeOn : MonoBehaviour {
         //生成NPC
         for (int j = 0; j < onNum; j++)
         {
-            GameObject onp = Instantiate(guardPrefab[Random.Range(0, guardPrefab.Length)], firstPoint.position, firstPoint.rotation) as GameObject;
+            GameObject onp = Instantiate(guardPrefab[Random.Range(0, guardPrefab.Length)], firstPoint.position, firstPoint.rotation);
             if (onp.GetComponent<NPCPersonControl>() == null)
             {
                 onp.AddComponent<NPCPersonControl>();

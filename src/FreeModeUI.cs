@@ -18,7 +18,7 @@ public class FreeModeUI : MonoBehaviour {
 
 	public void SetModeUI(bool isFreeMode){
 		for (int i = 0; i < freeModeUI.Length; i++) {
-			freeModeUI [i].gameObject.SetActive (isFreeMode);
+			freeModeUI [i].SetActive (isFreeMode);
 		}
 		for (int i = 0; i < nomalModeUI.Length; i++) {
 			nomalModeUI [i].SetActive (!isFreeMode);

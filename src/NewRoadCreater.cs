@@ -129,7 +129,7 @@ public class NewRoadCreater : MonoBehaviour
     {
         // The start tile is inserted at the front, so later steps always read the last tile in the
         // list.
-        Map map = Instantiate(Start, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(Start, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
         loadMapList.Insert(0,map);
         startParkingLot = map.GetComponentInChildren<ParkingLotControl>();
         map.transform.parent = this.transform;
@@ -142,7 +142,7 @@ public class NewRoadCreater : MonoBehaviour
         // The end tile goes one grid step past the last tile, along that tile's exit direction.
         nowVec = nowVec + loadMapList[loadMapList.Count - 1].outMapVec;
 
-        Map map = Instantiate(End, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(End, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0));
 
         // Faces the exit direction: +x gives 270°, -x 90°, +y 180° and -y 0°. The y checks run
         // last, so they win if both components are set.
@@ -221,7 +221,7 @@ public class NewRoadCreater : MonoBehaviour
         // From (0,0), a +y step gives (0,1), so the tile lands at world (0, 0, 130).
         nowVec = nowVec + vec;
 
-        Map map = Instantiate(resourceMapList[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(resourceMapList[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0));
 
         map.gameObject.name = resourceMapList[index].gameObject.name;
         // Given the entry direction before the tile is listed, because the next tile steps along
@@ -237,7 +237,7 @@ public class NewRoadCreater : MonoBehaviour
         // seasons when a season has 12 tiles. It is rotated by the same rule as the end tile.
         if (nowIndex == 12 || nowIndex == 24 || nowIndex == 36)
         {
-            GameObject roadWall = Instantiate(RoadWall, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0)) as GameObject;
+            GameObject roadWall = Instantiate(RoadWall, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0));
             if (loadMapList[loadMapList.Count - 1].outMapVec.x == 1)
             {
                 roadWall.transform.localEulerAngles = new Vector3(0, 270, 0);

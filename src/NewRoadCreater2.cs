@@ -123,7 +123,7 @@ public class NewRoadCreater2 : MonoBehaviour
     /// </summary>
     public void CreatStart()
     {
-        Map map = Instantiate(Start, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(Start, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
         loadMapList.Insert(0, map);
 
         startParkingLot = map.GetComponentInChildren<ParkingLotControl>();
@@ -138,7 +138,7 @@ public class NewRoadCreater2 : MonoBehaviour
         // 650).
         nowVec = nowVec + loadMapList[loadMapList.Count - 1].outMapVec;
 
-        Map map = Instantiate(End, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(End, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0));
 
         if (loadMapList[loadMapList.Count - 1].outMapVec.x == 1)
         {
@@ -211,7 +211,7 @@ public class NewRoadCreater2 : MonoBehaviour
         }
         nowVec = nowVec + vec;
 
-        Map map = Instantiate(resourceMapList[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0)) as Map;
+        Map map = Instantiate(resourceMapList[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0));
 
         map.gameObject.name = resourceMapList[index].gameObject.name;
         map.ChooseRotateRandom(vec);

@@ -24,7 +24,7 @@ public class ReachLand : MonoBehaviour {
         {
             allParticleSystem[i].gameObject.SetActive(false);
         }
-        waterParticle.gameObject.SetActive(false);
+        waterParticle.SetActive(false);
 
         helicopter = transform.GetComponent<Helicopter>();
         // The sea sound starts muted and only fades in while the ray keeps hitting water.
@@ -103,7 +103,7 @@ public class ReachLand : MonoBehaviour {
 
             if (water == 1)
             {
-                waterParticle.gameObject.SetActive(true);
+                waterParticle.SetActive(true);
 
                 if (needWaterSound)
                 {
@@ -115,7 +115,7 @@ public class ReachLand : MonoBehaviour {
             }
             else
             {
-                waterParticle.gameObject.SetActive(false);
+                waterParticle.SetActive(false);
             }
         }
         else
@@ -126,7 +126,7 @@ public class ReachLand : MonoBehaviour {
             {
                 allParticleSystem[i].gameObject.SetActive(false);
             }
-            waterParticle.gameObject.SetActive(false);
+            waterParticle.SetActive(false);
         }
     }
 }
