@@ -64,7 +64,7 @@ public class DancePeople : MonoBehaviour
             walkPoints[i].position = tempPos;
         }
 
-        transform.position = new Vector3(walkPoints[0].position.x, walkPoints[0].position.y, walkPoints[0].position.z);
+        transform.position = walkPoints[0].position;
 
         people.transform.localEulerAngles = Vector3.zero;
         police.transform.localEulerAngles = Vector3.zero;
@@ -92,7 +92,7 @@ public class DancePeople : MonoBehaviour
     void OnWalkOver()
     {
         MasterAudio.PlaySound("Door");
-        police.GetComponent<Animator>().CrossFade("IdleStand", 0.5f);
+        police.CrossFade("IdleStand", 0.5f);
         // The passenger sinks one unit over 2 seconds, relative to where it stands, as it enters
         // through the door.
         people.transform.DOMoveY(-1, 2).SetEase(Ease.Linear).SetRelative();
@@ -178,7 +178,6 @@ public class DancePeople : MonoBehaviour
                     if (isClimpUp && (nowPoint == walkPointsTemp.Count - 1))
                     {
 
-                        CarParkGameRule results1 = FindObjectOfType<CarParkGameRule>();
                         Vector3 forwardTemp = walkPointsTemp[1].position - walkPointsTemp[0].position;
                         forwardTemp.y = 0;
                         Quaternion temp = Quaternion.LookRotation(forwardTemp);
@@ -204,7 +203,7 @@ public class DancePeople : MonoBehaviour
                     transform.Translate(0, 1f * Time.deltaTime, 0);
                     // Climbing is 1 unit per second upward until within 0.5 units of the last
                     // point, and then the object is deactivated.
-                    if (Vector3.Distance(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(walkPointsTemp[nowPoint].position.x, walkPointsTemp[nowPoint].position.y, walkPointsTemp[nowPoint].position.z)) < 0.5f)
+                    if (Vector3.Distance(transform.position, walkPointsTemp[nowPoint].position) < 0.5f)
                     {
 
 

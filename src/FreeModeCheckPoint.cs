@@ -154,8 +154,6 @@ public class FreeModeCheckPoint : MonoBehaviour
         // not recently used, and with an empty list it returns -1.
         int nearstPointIndex = -1;
 
-        Vector3 nearstPosition = Vector3.zero;
-        float nearstDistance = float.MaxValue;
 
        
         for (int i = 0; i < positionList.Count; i++)

@@ -32,7 +32,7 @@ public class OiShowlPanel : MonoBehaviour {
 	{
 		DOVirtual.DelayedCall(0.1f,()=>
 		{
-			GameObject Oilcanvas = Instantiate(Resources.Load("OilAddCanvas")) as GameObject;
+			Instantiate(Resources.Load("OilAddCanvas"));
 		},true);
 	}
 

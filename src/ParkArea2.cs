@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 public class ParkArea2 : MonoBehaviour
 {
@@ -55,8 +54,6 @@ public class ParkArea2 : MonoBehaviour
                     time = completeTime;
                     succeed = true;
 
-                    Hashtable h = new Hashtable();
-                    h.Add("fuck", this.gameObject);
                     // ParkOK goes to this object's components with the parked object. The named
                     // notification is then posted.
                     this.gameObject.SendMessage("ParkOK",center.target.gameObject,SendMessageOptions.DontRequireReceiver);
