@@ -148,10 +148,10 @@ public class DancePeople : MonoBehaviour
             {
                 //行走 
                 Quaternion tempQuaternion = transform.rotation;
-                Vector3 tempTransform = new Vector3(walkPointsTemp[nowPoint].position.x, 0, walkPointsTemp[nowPoint].position.z);
+                Vector3 targetPosition = new Vector3(walkPointsTemp[nowPoint].position.x, 0, walkPointsTemp[nowPoint].position.z);
                 // Facing is worked out toward the target at y 0, then the rotation is restored and
                 // turned at up to 500 degrees per second, so the heading changes smoothly.
-                transform.forward = tempTransform - transform.position;
+                transform.forward = targetPosition - transform.position;
 
                 Vector3 newRotation = new Vector3(0, transform.eulerAngles.y, 0);
                 transform.rotation = tempQuaternion;
@@ -213,8 +213,8 @@ public class DancePeople : MonoBehaviour
                 else
                 {
                     Quaternion tempQuaternion = transform.rotation;
-                    Vector3 tempTransform = new Vector3(walkPointsTemp[nowPoint].position.x, 0, walkPointsTemp[nowPoint].position.z);
-                    transform.forward = tempTransform - transform.position;
+                    Vector3 targetPosition = new Vector3(walkPointsTemp[nowPoint].position.x, 0, walkPointsTemp[nowPoint].position.z);
+                    transform.forward = targetPosition - transform.position;
 
                     Vector3 newRotation = new Vector3(0, transform.eulerAngles.y, 0);
                     transform.rotation = tempQuaternion;

@@ -38,7 +38,7 @@ public class FlyingMoney : MonoBehaviour
             // SetUpdate(true) keeps the tweens running while Time.timeScale is zero.
             _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime * moveUpTimePecent)
                 .SetUpdate(true)
-                .OnComplete(() => { _targetObj = copy; Anim2(); }); // step complete callback;
+                .OnComplete(() => { _targetObj = copy; Anim2(); });
         }
     }
 
@@ -58,7 +58,7 @@ public class FlyingMoney : MonoBehaviour
             _targetObj.DOMove(finalPosition.position, leftValue)
                 .SetEase(loopType)
                 .SetUpdate(true)
-                .OnComplete(() => { _targetObj = copy; Anim3(); }); // step complete callback;
+                .OnComplete(() => { _targetObj = copy; Anim3(); });
         }
         else
         { 
@@ -76,17 +76,17 @@ public class FlyingMoney : MonoBehaviour
                 .OnComplete(() =>
                 {
                     Destroy(copy.gameObject);
-                }); // step complete callback;
+                });
         }
         else
         {
             // Adds a CanvasGroup when there is none so the fade can still run.
-            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f)
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent)
                 .SetUpdate(true)
                 .OnComplete(() =>
                 {
                     Destroy(copy.gameObject);
-                }); // step complete callback;
+                });
         }
     }
 }
